@@ -4,6 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
+using System.Windows;
+using FeedReader.Actions;
+using FeedReader.Commands;
 using FeedReader.Models;
 using Xunit;
 
@@ -75,6 +78,30 @@ namespace FeedReader.Tests
             Assert.Contains("404", log.ToString());
             Assert.False(model.Initialized);
             Assert.Null(model.ThreadList);
+        }
+
+        [Fact]
+        public async Task CommandRunsOnlyForAFeedModelAndLoadsIt()
+        {
+            UseFeedServer(Feeds);
+            var command = new GetFeedCommand();
+            Assert.False(command.CanExecute("not a model"));
+
+            var model = new FeedModel();
+            Assert.True(command.CanExecute(model));
+            Assert.True(await Loaded(model, () => command.Execute(model)));
+            Assert.Equal(3, model.ThreadList.Count());
+        }
+
+        [Fact]
+        public async Task FiredActionLoadsTheFeedOfItsElementsDataContext()
+        {
+            UseFeedServer(Feeds);
+            var model = new FeedModel();
+            var action = new GetFeedAction();
+            action.Attach(new FrameworkElement { DataContext = model });
+            Assert.True(await Loaded(model, () => action.CallInvoke(null)));
+            Assert.Equal(3, model.ThreadList.Count());
         }
     }
 }

@@ -8,12 +8,10 @@ namespace FeedReader.Actions
 {
     public class GetFeedAction : TriggerAction<UIElement>
     {
-        /// <summary>
-        /// Only writes a debug line when the trigger fires.
-        /// </summary>
         protected override void Invoke(Object parameter)
         {
             Debug.WriteLine("[Info] GetFeedAction invoked!");
+            new GetFeedCommand().Execute(((FrameworkElement)AssociatedObject).DataContext);
         }
     }
 }

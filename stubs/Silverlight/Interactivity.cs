@@ -6,6 +6,19 @@ namespace System.Windows.Interactivity
 {
     public abstract class TriggerAction<T>
     {
+        protected T AssociatedObject { get; private set; }
+
+        // Attach and CallInvoke stand for the trigger attaching the action to its element and firing it.
+        public void Attach(T associatedObject)
+        {
+            AssociatedObject = associatedObject;
+        }
+
+        public void CallInvoke(Object parameter)
+        {
+            Invoke(parameter);
+        }
+
         protected abstract void Invoke(Object parameter);
     }
 }

@@ -7,6 +7,11 @@ namespace System.Windows
     public class UIElement
     {
     }
+
+    public class FrameworkElement : UIElement
+    {
+        public Object DataContext { get; set; }
+    }
 }
 
 namespace System.Windows.Data
