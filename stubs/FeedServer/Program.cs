@@ -17,7 +17,7 @@ namespace FeedServer
         {
             Start(int.Parse(args[0]), args[1]);
             Console.WriteLine("Feed server on 127.0.0.1:" + args[0]);
-            System.Threading.Thread.Sleep(Timeout.Infinite);
+            Thread.Sleep(Timeout.Infinite);
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace FeedServer
         {
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
-            new System.Threading.Thread(() => { while (true) Answer(listener.AcceptTcpClient(), folder); }) { IsBackground = true }.Start();
+            new Thread(() => { while (true) Answer(listener.AcceptTcpClient(), folder); }) { IsBackground = true }.Start();
             return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
