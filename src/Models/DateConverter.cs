@@ -10,7 +10,7 @@ namespace FeedReader.Models
             // Strings are passed through unchanged; any other value must be a DateTime or the cast
             // throws.
             if (value is String) {
-                return (String)value;
+                return value;
             } else {
                 // Shows only day and month, e.g. 5 March becomes "05.03.".
                 return ((DateTime)value).ToString("dd.MM.");

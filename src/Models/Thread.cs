@@ -173,12 +173,12 @@ namespace FeedReader.Models
         /// </summary>
         private DateTime buildDate(string dayMonthYear, string hourMinute) {
             var tmpd = dayMonthYear.Split('-');
-            int day = int.Parse(tmpd.GetValue(0) as string);
-            int month = int.Parse(tmpd.GetValue(1) as string);
-            int year = int.Parse(tmpd.GetValue(2) as string);
+            int day = int.Parse(tmpd[0]);
+            int month = int.Parse(tmpd[1]);
+            int year = int.Parse(tmpd[2]);
             var tmpt = hourMinute.Split(':');
-            int hour = int.Parse(tmpt.GetValue(0) as string);
-            int minute = int.Parse(tmpt.GetValue(1) as string);
+            int hour = int.Parse(tmpt[0]);
+            int minute = int.Parse(tmpt[1]);
             return new DateTime(year, month, day, hour, minute, 0);
         }
         #endregion
