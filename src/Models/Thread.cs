@@ -172,13 +172,13 @@ namespace FeedReader.Models
         /// "14:07" give 5 March 2012 14:07:00; other layouts or out-of-range parts throw.
         /// </summary>
         private DateTime buildDate(string dayMonthYear, string hourMinute) {
-            var tmpd = dayMonthYear.Split('-');
-            int day = int.Parse(tmpd[0]);
-            int month = int.Parse(tmpd[1]);
-            int year = int.Parse(tmpd[2]);
-            var tmpt = hourMinute.Split(':');
-            int hour = int.Parse(tmpt[0]);
-            int minute = int.Parse(tmpt[1]);
+            var dateParts = dayMonthYear.Split('-');
+            int day = int.Parse(dateParts[0]);
+            int month = int.Parse(dateParts[1]);
+            int year = int.Parse(dateParts[2]);
+            var timeParts = hourMinute.Split(':');
+            int hour = int.Parse(timeParts[0]);
+            int minute = int.Parse(timeParts[1]);
             return new DateTime(year, month, day, hour, minute, 0);
         }
         #endregion
